@@ -2,7 +2,8 @@
 // "webkit" engine (MONO_BROWSER_ENGINE=webkit, mono-webkit.dll beside the program). It draws
 // nothing and parses no HTML. It loads a file's text as the document, gives the text between
 // <body> and </body> as the body's InnerHTML, the whole text as the document element's
-// OuterHTML, and keeps the body's attributes. Every other member throws NotSupportedException.
+// OuterHTML, keeps the body's attributes, and a reload keeps the page as it stands. Every other
+// member throws NotSupportedException.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -81,7 +82,17 @@ namespace Mono.WebKit
         public bool Forward() => throw Unsupported.Error;
         public void Home() => throw Unsupported.Error;
         public void Reload() => throw Unsupported.Error;
-        public void Reload(ReloadOption option) => throw Unsupported.Error;
+
+        /// <summary>
+        /// Mono's control reloads whenever its Enabled changes, as when a modal dialog opens: the
+        /// page stays as it stands, edits included, and LoadFinished is raised again.
+        /// </summary>
+        public void Reload(ReloadOption option)
+        {
+            if (document != null)
+                LoadFinished?.Invoke(this, new LoadFinishedEventArgs(document.Url));
+        }
+
         public void Stop() => throw Unsupported.Error;
         public void Go(int index) => throw Unsupported.Error;
         public void Go(int index, bool relative) => throw Unsupported.Error;
