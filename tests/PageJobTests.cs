@@ -57,13 +57,13 @@ namespace renreFen.Tests
             }
         }
 
-        static void Restore(Form1 form, DialogResult answer, Action<ListBox> list)
+        static void Restore(Form1 form, DialogResult answer)
         {
             Harness.Drive(() => Harness.ClickMenu(form, "還原歷史版本"),
                           rver =>
                           {
                               ListBox plist = (ListBox)rver.Controls["PList"];
-                              list(plist);
+                              Assert.Equal(new[] { "0.筆記_2026-01-01_00_00_00.html" }, plist.Items.Cast<string>());
                               plist.SelectedIndex = 0;
                               Button restore = (Button)rver.Controls["BtnRestore"];
                               Assert.True(restore.Enabled);
@@ -82,12 +82,11 @@ namespace renreFen.Tests
             File.WriteAllText(@"bk/1.待辦_2026-01-01_00_00_00.html", "<html><body><p>old todo</p></body></html>");
             string current = form.webBrowsers[0].DocumentText;
 
-            Restore(form, DialogResult.Cancel, list => { });
+            Restore(form, DialogResult.Cancel);
             Assert.Equal(current, form.webBrowsers[0].DocumentText);
             Assert.Equal(2, Directory.GetFiles("bk", "*.html").Length);
 
-            Restore(form, DialogResult.OK,
-                    list => Assert.Equal(new[] { "0.筆記_2026-01-01_00_00_00.html" }, list.Items.Cast<string>()));
+            Restore(form, DialogResult.OK);
             string snapshot = Directory.GetFiles("bk", "0.__*.html").Single();
             Assert.Equal(current, File.ReadAllText(snapshot));
             form.Close();
