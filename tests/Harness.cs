@@ -59,6 +59,13 @@ namespace renreFen.Tests
         internal static string MessageText(Form form) =>
             (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) ?? form.Text;
 
+        /// <summary>A step that hands a message box's text to seen and answers it with OK.</summary>
+        internal static Action<Form> Dismiss(Action<string> seen) => box =>
+        {
+            seen(MessageText(box));
+            box.DialogResult = DialogResult.OK;
+        };
+
         /// <summary>
         /// Runs open, then hands each form that appears, in order, to the next step; modal
         /// forms and message boxes included. A form beyond the steps, a step that throws or a

@@ -44,7 +44,7 @@ namespace renreFen.Tests
                 Harness.Tabs(form).SelectedIndex = 1;
                 string message = null;
                 Harness.Drive(() => Harness.ClickMenu(form, "儲存目前版本"),
-                              box => { message = Harness.MessageText(box); box.DialogResult = DialogResult.OK; });
+                              Harness.Dismiss(text => message = text));
 
                 string backup = Directory.GetFiles("bk", "*.html").Single();
                 Assert.Matches(@"^1\.待辦_\d{4}-\d\d-\d\d_\d\d_\d\d_\d\d\.html$", Path.GetFileName(backup));
@@ -126,7 +126,7 @@ namespace renreFen.Tests
                 string message = null;
                 Harness.Drive(() => Harness.ClickMenu(form, "系統設定"),
                               set => { set.Controls["Tbox1"].Text = "{ }"; ((Button)set.Controls["btnOK"]).PerformClick(); },
-                              box => { message = Harness.MessageText(box); box.DialogResult = DialogResult.OK; });
+                              Harness.Dismiss(text => message = text));
                 Assert.Equal("{ }", File.ReadAllText("ini.json"));
                 Assert.Equal("已設定完成。如要套用新設定，請重新啟動程式。", message);
             }

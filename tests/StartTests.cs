@@ -41,7 +41,7 @@ namespace renreFen.Tests
             File.WriteAllText("ini.json", "{ \"Appini\": ");
             Form1 form = new Form1();
             string message = null;
-            Harness.Drive(form.Show, box => { message = Harness.MessageText(box); box.DialogResult = DialogResult.OK; });
+            Harness.Drive(form.Show, Harness.Dismiss(text => message = text));
             Assert.StartsWith("程式載入設定檔錯誤", message);
             Assert.True(form.IsDisposed);
             // Mono lists a form again that was closed during its Load; take it off, so that later
