@@ -61,7 +61,7 @@ namespace renreFen
         {
             strCurrentDirectory = Environment.CurrentDirectory;
             // Any failure while parsing settings or building tabs lands here, shows one message
-            // and closes the form.
+            // and closes the form without saving, as not every page may have a browser.
             try
             {
                 AppLoadSetting();
@@ -69,6 +69,7 @@ namespace renreFen
             }
             catch (Exception e)
             {
+                ItemCount = 0;
                 System.Windows.Forms.MessageBox.Show("程式載入設定檔錯誤，請檢查「ini.json」是否錯誤。");
                 this.Close();
             }

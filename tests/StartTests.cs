@@ -34,11 +34,14 @@ namespace renreFen.Tests
             }
         }
 
-        [Fact]
-        public void Start_BrokenSettings_ShowsMessageAndCloses()
+        [Theory]
+        [InlineData("{ \"Appini\": ")]
+        // Fails while building the second tab, after the first has its browser.
+        [InlineData("{ \"Appini\": { \"AppName\": \"a\", \"DataPath\": \"\" }, \"Items\": [ { \"TabName\": \"a\", \"File\": \"note.html\", \"Style\": \"page.html\" }, { \"TabName\": \"b\", \"Style\": \"page.html\" } ] }")]
+        public void Start_BrokenSettings_ShowsMessageAndCloses(string settings)
         {
             Harness.CopyShippedFolder();
-            File.WriteAllText("ini.json", "{ \"Appini\": ");
+            File.WriteAllText("ini.json", settings);
             Form1 form = new Form1();
             string message = null;
             Harness.Drive(form.Show, Harness.Dismiss(text => message = text));
