@@ -87,7 +87,7 @@ namespace renreFen
         /// </summary>
         void DocSave(int intObj,bool booBKMode)
         {
-            string strWebEdit = new StreamReader(strCurrentDirectory + "\\style\\" + pJItems[intObj]["Style"]).ReadToEnd()
+            string strWebEdit = File.ReadAllText(strCurrentDirectory + "\\style\\" + pJItems[intObj]["Style"])
                                     .Replace("{{title}}", pJItems[intObj]["TabName"].ToString())
                                     .Replace("{{CurrentDirectory}}", strCurrentDirectory)
                                     .Replace("{{body}}", webBrowsers[intObj].Document.Body.InnerHtml);
@@ -286,7 +286,7 @@ namespace renreFen
         /// </summary>
         internal void PsetWebText()
         {
-            webBrowsers[intWebNo].DocumentText = new StreamReader(strCurrentDirectory + "\\style\\" + pJItems[intWebNo]["Style"]).ReadToEnd()
+            webBrowsers[intWebNo].DocumentText = File.ReadAllText(strCurrentDirectory + "\\style\\" + pJItems[intWebNo]["Style"])
                                                     .Replace("{{title}}", pJItems[intWebNo]["TabName"].ToString())
                                                     .Replace("{{CurrentDirectory}}", strCurrentDirectory)
                                                     .Replace("{{body}}", strWebEdit);

@@ -64,7 +64,7 @@ namespace renreFen
                 File.WriteAllText(strAppPath + intTabNo.ToString() + @".__" + DateTime.Now.ToString("yyyy-MM-dd_HH_mm_ss") + @".html", web1.DocumentText, System.Text.Encoding.UTF8);
                 // Only the browser is changed here; the data file is updated when Form1 saves on
                 // close.
-                web1.DocumentText = webBrowserRestore.DocumentText;
+                web1.DocumentText = File.ReadAllText(strAppPath + PList.SelectedItem.ToString());
                 this.Close();
             }
         }
