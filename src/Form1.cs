@@ -78,7 +78,6 @@ namespace renreFen
         }
 
         JObject pJsonObj;
-        JObject pJsonObj2;
         JArray pJItems;
         /// <summary>
         /// Rebuilds a full page from the item's style template by filling {{title}},
@@ -115,9 +114,7 @@ namespace renreFen
         /// </summary>
         void AppLoadSetting()
         {
-            pJsonObj2 = JObject.Parse(System.IO.File.ReadAllText("ini.json"));  // load外部的Json文件ini.json
-            pJsonObj = (JObject)pJsonObj2;
-            pJsonObj2 = null;
+            pJsonObj = JObject.Parse(System.IO.File.ReadAllText("ini.json"));  // load外部的Json文件ini.json
             this.Text = pJsonObj["Appini"]["AppName"].ToString();                  //普通读取
             pJItems = (JArray)pJsonObj["Items"];
             // ItemCount drives both tab creation and the save loop on close.
