@@ -19,7 +19,7 @@ namespace renreFen
         private System.Windows.Forms.WebBrowser webBrowserRestore;
         private System.Windows.Forms.Button BtnRestore;
 
-        private string strAppPath = Environment.CurrentDirectory + @"\bk\";
+        private string strBkPath = Environment.CurrentDirectory + @"\bk\";
         public FormRVer()
         {
             InitializeComponent();
@@ -31,7 +31,7 @@ namespace renreFen
             // intTabNo must be set before the form is shown, because Load reads it. The pattern
             // "<n>.*.html" matches both menu backups and the "<n>.__" snapshots taken before a
             // restore. If the bk folder does not exist, GetFiles throws.
-            files = Directory.GetFiles(strAppPath, intTabNo.ToString() + ".*.html");
+            files = Directory.GetFiles(strBkPath, intTabNo.ToString() + ".*.html");
 
             foreach (string s in files)
             {
@@ -48,7 +48,7 @@ namespace renreFen
 
         private void PList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string path = strAppPath + PList.SelectedItem.ToString();
+            string path = strBkPath + PList.SelectedItem.ToString();
             webBrowserRestore.Navigate(path);
             BtnRestore.Enabled = true;
             BtnRestore.Text = "資料還原";
@@ -61,10 +61,10 @@ namespace renreFen
             {
                 // Current content is saved first, so a restore can itself be undone from this
                 // list.
-                File.WriteAllText(strAppPath + intTabNo.ToString() + @".__" + DateTime.Now.ToString("yyyy-MM-dd_HH_mm_ss") + @".html", web1.DocumentText, System.Text.Encoding.UTF8);
+                File.WriteAllText(strBkPath + intTabNo.ToString() + @".__" + DateTime.Now.ToString("yyyy-MM-dd_HH_mm_ss") + @".html", web1.DocumentText, System.Text.Encoding.UTF8);
                 // Only the browser is changed here; the data file is updated when Form1 saves on
                 // close.
-                web1.DocumentText = File.ReadAllText(strAppPath + PList.SelectedItem.ToString());
+                web1.DocumentText = File.ReadAllText(strBkPath + PList.SelectedItem.ToString());
                 this.Close();
             }
         }
